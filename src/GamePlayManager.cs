@@ -22,7 +22,8 @@ public class GamePlayManager : MonoBehaviour {
         LOSS,
         FOUL,
         IN_PROGRESS,
-        NONE
+        NONE,
+        LOCAL_MATCH
     };
     public enum Mode
     {
@@ -144,10 +145,11 @@ public class GamePlayManager : MonoBehaviour {
     private void Update() {
     }
     /// <summary>
-    /// Steps through the hints by clickCount: 1 shows the second hint, 2 hides the popup, and any
-    /// other value does nothing. gameTutorial needs at least two entries.
+    /// Counts the tap, then steps through the hints by clickCount: 1 shows the second hint, 2 hides
+    /// the popup, and any other value does nothing. gameTutorial needs at least two entries.
     /// </summary>
     public void tutorialOff() {
+        clickCount++;
         if (clickCount == 1) {
             gameTutorial[0].SetActive(false);
             gameTutorial[1].SetActive(true);
@@ -161,15 +163,18 @@ public class GamePlayManager : MonoBehaviour {
         // A majority ends the match early; with 3 rounds, 3/2+1 = 2 wins.
         if (player1Wins >= ((totalRounds / 2) + 1)) {
             GamePlayManager.shotState = GamePlayManager.ShotState.PLAYER;
+            ControllerScript.winningTeam = ControllerScript.team1;
             Application.LoadLevel("results");
         } else if (player2Wins >= ((totalRounds / 2) + 1)) {
             GamePlayManager.shotState = GamePlayManager.ShotState.AI;
+            ControllerScript.winningTeam = ControllerScript.team2;
             Application.LoadLevel("results");
         } else if (tempRound == totalRounds + 1) {
             if (player1Wins > player2Wins) {
                 shotState = ShotState.PLAYER;
             } else
                 shotState = ShotState.AI;
+            ControllerScript.winningTeam = (shotState == ShotState.PLAYER) ? ControllerScript.team1 : ControllerScript.team2;
             Application.LoadLevel("results");
         }
         // shotState marks who hit last and decides which side's score handler runs.

@@ -10,7 +10,7 @@ public class ModeSelection : MonoBehaviour {
 		// Quick mode is shown by default, so any mode other than QUICK or TOURNAMENT still shows
 		// it.
 		quickMode.SetActive(true);
-		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK){
+		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK_MATCH){
 			tournamentMode.SetActive(false);
 			quickMode.SetActive(true);
 		}else if(GamePlayManager.mode == GamePlayManager.Mode.TOURNAMENT){

@@ -25,7 +25,7 @@ public class PauseMenuListener : MonoBehaviour {
 	
 	public void EndMatchButtonClicked(){
 
-		if(GameModeManager.mode == GameModeManager.GameMode.QUICK_MATCH){
+		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK_MATCH){
 			Time.timeScale = 1f;
 			Application.LoadLevel("MainMenuScene");
 		}else{

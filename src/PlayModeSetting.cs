@@ -15,7 +15,7 @@ public class PlayModeSetting : MonoBehaviour {
 		// This must run before the mode and difficulty checks below read GamePlayManager.
 		GamePlayManager.getMode();
 
-		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK){
+		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK_MATCH){
 			if(GamePlayManager.gameDifficulty == GamePlayManager.GameDifficulty.EASY){
 				// The pointer x positions -196.97, 0 and 197.96 match the ones set in EasyMode,
 				// NormalMode and ProfessionalMode, so change them together.
@@ -96,7 +96,7 @@ public class PlayModeSetting : MonoBehaviour {
 	}
 	
 	public void EasyMode(){
-		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK){
+		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK_MATCH){
 			GamePlayManager.gameDifficulty = GamePlayManager.GameDifficulty.EASY;
 			GamePlayManager.saveMode();
 			pointer.transform.localPosition = new Vector3(-196.97f,-189f,0f);
@@ -112,7 +112,7 @@ public class PlayModeSetting : MonoBehaviour {
 	
 	public void NormalMode(){
 		
-		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK){
+		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK_MATCH){
 			GamePlayManager.gameDifficulty = GamePlayManager.GameDifficulty.NORMAL;
 			GamePlayManager.saveMode();
 			pointer.transform.localPosition = new Vector3(0f,-189f,0f);
@@ -126,7 +126,7 @@ public class PlayModeSetting : MonoBehaviour {
 	
 	public void ProfessionalMode(){
 	
-		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK){
+		if(GamePlayManager.mode == GamePlayManager.Mode.QUICK_MATCH){
 			GamePlayManager.gameDifficulty = GamePlayManager.GameDifficulty.PROFFESIONAL;
 			GamePlayManager.saveMode();
 			pointer.transform.localPosition = new Vector3(197.96f,-189f,0f);

@@ -20,16 +20,13 @@ public class TournamentPostMatchSummary : MonoBehaviour {
 		p1Name.text = tempVar.Length > 3 ? tempVar.Substring(0,3) : tempVar;
 		p2Name.text = string.Empty+ControllerScript.player2;
 
-		// recordAMatchComplete is called twice in this method and recordAMatchWon twice on a win,
-		// so each finished match is recorded twice.
+		// Each finished match is recorded once, and counted won once below on a win.
 		GameConstants.recordAMatchComplete();
 		sets.text = "Total Sets: "+GamePlayManager.totalRounds;
-		GameConstants.recordAMatchComplete();
 		p1TotalWins.text = string.Empty+GamePlayManager.player1Wins;
 		p2TotalWins.text = string.Empty+GamePlayManager.player2Wins;
 		if(GamePlayManager.shotState == GamePlayManager.ShotState.PLAYER ){
 			results.text = "Result: "+p1Name.text+" Win";
-			GameConstants.recordAMatchWon();
 		}else{
 			results.text = "Result: " + ControllerScript.player2+" Wins";
 		}

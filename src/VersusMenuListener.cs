@@ -53,16 +53,14 @@ public class VersusMenuListener : MonoBehaviour {
 		for(int i =0 ; i < 3 ; i++){
 			charAsciiCode[i] = UnityEngine.Random.Range(65,91);
 		}
-		// Name is three letters: random first and last from A to Z (65 to 90, upper bound
-		// exclusive), the middle always the character code 69.
-		ControllerScript.player2 = Convert.ToChar(charAsciiCode[0])+""+Convert.ToChar(69)+""+Convert.ToChar(charAsciiCode[2]);
+		// Name is three random letters from A to Z (65 to 90, upper bound exclusive).
+		ControllerScript.player2 = Convert.ToChar(charAsciiCode[0])+""+Convert.ToChar(charAsciiCode[1])+""+Convert.ToChar(charAsciiCode[2]);
 	}
 
 	private void selectRandomnTeamForQuickMatch(){
 		// Runs 30 draws, each about 0.08 seconds apart through Invoke; the team shown at the end
 		// becomes team2.
 		if(randonmAnimationCount < 30){
-			randonmAnimationCount ++ ;
 			string[] arrayOfTeams = ControllerScript.getArrayOfTeams();
 			int randomnIndex = UnityEngine.Random.Range(0,arrayOfTeams.Length);
 			string team = arrayOfTeams[randomnIndex];
@@ -72,6 +70,7 @@ public class VersusMenuListener : MonoBehaviour {
 				selectRandomnTeamForQuickMatch();
 				return;
 			}
+			randonmAnimationCount ++ ;
 			team2Flag.spriteName = team ;
 			team2Name.text = team ;
 			// Flag is scaled from zero to full in 0.05 seconds on each draw.

@@ -1,0 +1,6 @@
+public class AdConstants {
+
+	public enum States{OnMainMenu,OnMoreGames,OnPlaying};
+
+	public static States currentState;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class WallTrigger : MonoBehaviour {
+
+	public static int ballBounceCount = 0;
+}
