@@ -17,7 +17,6 @@ public abstract class Host {
 		PlayerPrefs.DeleteAll();
 		Input.touches = new Touch[0];
 		Input.mouseButtons = new bool[3];
-		Screen.width = 1080;
 		GamePlayManager.resetAllMatchVariables();
 		GamePlayManager.mode = GamePlayManager.Mode.QUICK_MATCH;
 		GamePlayManager.gameMode = GamePlayManager.GameMode.SERVICE;
@@ -40,7 +39,7 @@ public abstract class Host {
 
 	// An inactive object, as a scene holds it before it is loaded.
 	protected static GameObject Make(string name, GameObject parent = null, string tag = "Untagged") {
-		GameObject go = new GameObject(name);
+		var go = new GameObject(name);
 		go.tag = tag;
 		go.SetActive(false);
 		if (parent != null) go.transform.SetParent(parent.transform);
@@ -48,7 +47,7 @@ public abstract class Host {
 	}
 
 	protected static T Child<T>(GameObject parent, string name = "Widget") where T : Component, new() {
-		GameObject go = new GameObject(name);
+		var go = new GameObject(name);
 		go.transform.SetParent(parent.transform);
 		return go.AddComponent<T>();
 	}
@@ -58,15 +57,15 @@ public abstract class Host {
 	}
 
 	protected static LevelSelectionManager Levels() {
-		GameObject go = Make("LevelSelectionManager");
-		LevelSelectionManager levels = go.AddComponent<LevelSelectionManager>();
+		var go = Make("LevelSelectionManager");
+		var levels = go.AddComponent<LevelSelectionManager>();
 		go.SetActive(true);
 		return levels;
 	}
 
 	protected static AdManager UiPanel() {
-		GameObject go = Make("UI Root", null, "UI");
-		AdManager ads = go.AddComponent<AdManager>();
+		var go = Make("UI Root", null, "UI");
+		var ads = go.AddComponent<AdManager>();
 		go.SetActive(true);
 		return ads;
 	}
@@ -74,9 +73,9 @@ public abstract class Host {
 	protected static AlertDialogManager Dialog(string text, bool closable) {
 		AlertDialogManager.descriptionText = text;
 		AlertDialogManager.enableCloseButton = closable;
-		GameObject root = Make("AlertDialog");
-		GameObject panel = Make("Panel", root);
-		AlertDialogManager dialog = panel.AddComponent<AlertDialogManager>();
+		var root = Make("AlertDialog");
+		var panel = Make("Panel", root);
+		var dialog = panel.AddComponent<AlertDialogManager>();
 		dialog.descriptionLabel = Child<UILabel>(panel);
 		dialog.closeButton = Child<UISprite>(panel, "Close").gameObject;
 		dialog.alertBoxBody = Child<UISprite>(panel, "Body").gameObject;
@@ -100,11 +99,10 @@ public abstract class Host {
 			ball.AddComponent<SphereCollider>();
 			ball.AddComponent<ConstantForce>();
 			ball.SetActive(true);
-			GameObject player = Make("Player", null, "Player");
+			var player = Make("Player", null, "Player");
 			player.AddComponent<AudioSource>();
 			launcher = player.AddComponent<Launcher>();
 			launcher.ball = launcher.currentProjectile = ball;
-			launcher.myPlayer = player;
 			launcher.projectileSpawn = new GameObject("Spawn").transform;
 			launcher.forceOptimizer = new GameObject("ForceOptimizer");
 			launcher.serveArrow = new GameObject("ServeArrow");
@@ -112,17 +110,16 @@ public abstract class Host {
 			launcher.aiPlayer = new GameObject("AI");
 			launcher.checkPosition = new GameObject("Check");
 			player.SetActive(true);
-			GameObject cam = Make("Camera", null, "MainCamera");
+			var cam = Make("Camera", null, "MainCamera");
 			cam.AddComponent<Camera>();
 			cam.SetActive(true);
 			if (withManager) {
-				GameObject manager = Make("GamePlayManager");
+				var manager = Make("GamePlayManager");
 				manager.AddComponent<AudioSource>();
 				game = manager.AddComponent<GamePlayManager>();
 				game.gameTutorial = new GameObject[] { new GameObject("Hint1"), new GameObject("Hint2") };
 				game.tutorialPopUp = new GameObject("Popup");
 				game.tutorPopUp = Child<UILabel>(game.tutorialPopUp);
-				game.applause = new AudioClip();
 				manager.SetActive(true);
 			}
 			Engine.RunFrame(0.02f);
@@ -134,7 +131,6 @@ public abstract class Host {
 			Step(TouchPhase.Moved, (x0 + x1) / 2, (y0 + y1) / 2);
 			Step(TouchPhase.Ended, x1, y1);
 			Input.touches = new Touch[0];
-			Engine.RunFrame(0.02f);
 		}
 
 		static void Step(TouchPhase phase, float x, float y) {

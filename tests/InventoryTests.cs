@@ -8,8 +8,8 @@ public class InventoryTests : Host {
 	static readonly InvBaseItem shield = new InvBaseItem { id = 3, name = "Shield", slot = InvBaseItem.Slot.Shield };
 
 	static InvDatabase Database(params InvBaseItem[] items) {
-		GameObject go = Make("Database");
-		InvDatabase db = go.AddComponent<InvDatabase>();
+		var go = Make("Database");
+		var db = go.AddComponent<InvDatabase>();
 		db.items.AddRange(items);
 		go.SetActive(true);
 		return db;
@@ -18,17 +18,17 @@ public class InventoryTests : Host {
 	[Fact]
 	public void StarterItemsAreEquippedAndTheHelperRemovesItself() {
 		Database(sword, shield);
-		GameObject player = Make("Player");
-		EquipItems starter = player.AddComponent<EquipItems>();
+		var player = Make("Player");
+		var starter = player.AddComponent<EquipItems>();
 		starter.itemIDs = new int[] { 1, 3, 99 };
 		player.SetActive(true);
-		TextWriter console = System.Console.Out;
-		StringWriter log = new StringWriter();
+		var console = System.Console.Out;
+		var log = new StringWriter();
 		System.Console.SetOut(log);
 		try { Frames(1); } finally { System.Console.SetOut(console); }
 
-		InvEquipment equipment = player.GetComponent<InvEquipment>();
-		InvGameItem weapon = equipment.GetItem(InvBaseItem.Slot.Weapon);
+		var equipment = player.GetComponent<InvEquipment>();
+		var weapon = equipment.GetItem(InvBaseItem.Slot.Weapon);
 		Assert.Same(sword, weapon.baseItem);
 		Assert.InRange(weapon.itemLevel, 5, 10);
 		Assert.InRange((int)weapon.quality, 0, 11);
@@ -39,9 +39,9 @@ public class InventoryTests : Host {
 
 	[Fact]
 	public void RandomItemComesFromTheFirstDatabase() {
-		InvDatabase db = Database();
-		GameObject button = Make("Button");
-		EquipRandomItem random = button.AddComponent<EquipRandomItem>();
+		var db = Database();
+		var button = Make("Button");
+		var random = button.AddComponent<EquipRandomItem>();
 		button.SetActive(true);
 		button.SendMessage("OnClick");
 		random.equipment = Make("Player").AddComponent<InvEquipment>();
@@ -55,11 +55,11 @@ public class InventoryTests : Host {
 
 	[Fact]
 	public void EquipmentSlotShowsAndSwapsTheHeldItem() {
-		InvEquipment equipment = Make("Player").AddComponent<InvEquipment>();
-		InvGameItem worn = new InvGameItem(1, sword);
+		var equipment = Make("Player").AddComponent<InvEquipment>();
+		var worn = new InvGameItem(1, sword);
 		equipment.Equip(worn);
-		GameObject go = Make("Slot");
-		UIEquipmentSlot slot = go.AddComponent<UIEquipmentSlot>();
+		var go = Make("Slot");
+		var slot = go.AddComponent<UIEquipmentSlot>();
 		slot.equipment = equipment;
 		slot.slot = InvBaseItem.Slot.Weapon;
 		slot.label = Child<UILabel>(go);
@@ -67,13 +67,13 @@ public class InventoryTests : Host {
 		Frames(1);
 		Assert.Equal("Sword", slot.label.text);
 
-		InvGameItem held = new InvGameItem(2, axe);
+		var held = new InvGameItem(2, axe);
 		UIItemSlot.heldItem = held;
 		go.SendMessage("OnClick");
 		Assert.Same(held, equipment.GetItem(InvBaseItem.Slot.Weapon));
 		Assert.Same(worn, UIItemSlot.heldItem);
 
-		InvGameItem other = new InvGameItem(3, shield);
+		var other = new InvGameItem(3, shield);
 		UIItemSlot.heldItem = other;
 		go.SendMessage("OnClick");
 		Assert.Same(other, UIItemSlot.heldItem);
