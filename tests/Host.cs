@@ -1,5 +1,3 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -20,7 +18,6 @@ public abstract class Host {
 		GamePlayManager.resetAllMatchVariables();
 		GamePlayManager.mode = GamePlayManager.Mode.QUICK_MATCH;
 		GamePlayManager.gameMode = GamePlayManager.GameMode.SERVICE;
-		GamePlayManager.gameDifficulty = GamePlayManager.GameDifficulty.EASY;
 		GamePlayManager.totalRounds = 3;
 		GamePlayManager.shotNo = GamePlayManager.FoulNo = 0;
 		GamePlayManager.AdvToP1 = GamePlayManager.AdvToAI = false;
@@ -32,7 +29,6 @@ public abstract class Host {
 		ControllerScript.winningTeam = ControllerScript.player2 = string.Empty;
 		ControllerScript.matchDraw = false;
 		ForceLimitations.isSwiped = false;
-		HUDMenu.foulPop = false;
 		HUDMenu.gameStatus = string.Empty;
 		UIItemSlot.heldItem = null;
 	}
@@ -117,7 +113,7 @@ public abstract class Host {
 				var manager = Make("GamePlayManager");
 				manager.AddComponent<AudioSource>();
 				game = manager.AddComponent<GamePlayManager>();
-				game.gameTutorial = new GameObject[] { new GameObject("Hint1"), new GameObject("Hint2") };
+				game.gameTutorial = new GameObject[] { Make("Hint1"), Make("Hint2") };
 				game.tutorialPopUp = new GameObject("Popup");
 				game.tutorPopUp = Child<UILabel>(game.tutorialPopUp);
 				manager.SetActive(true);

@@ -56,8 +56,8 @@ public class MenuTests : Host {
 		GamePlayManager.mode = mode;
 		var go = Make("ModeSelection");
 		var selection = go.AddComponent<ModeSelection>();
-		selection.quickMode = new GameObject("Quick");
-		selection.tournamentMode = new GameObject("Tournament");
+		selection.quickMode = Make("Quick");
+		selection.tournamentMode = Make("Tournament");
 		go.SetActive(true);
 		Frames(1);
 		Assert.Equal(quick, selection.quickMode.activeSelf);
@@ -86,10 +86,8 @@ public class MenuTests : Host {
 
 		Pause().EndMatchButtonClicked();
 		Assert.Equal("MainMenuScene", Application.loadedLevelName);
-		GamePlayManager.player1Wins = 2;
 		Pause().RestartButtonClicked();
 		Assert.Equal("GamePlayScene", Application.loadedLevelName);
-		Assert.Equal(0, GamePlayManager.player1Wins);
 	}
 
 	[Fact]
@@ -131,7 +129,9 @@ public class MenuTests : Host {
 		for (int i = 0; i < 3; i++) setting.RoundDecButtonClicked();
 		Frames(1);
 		Assert.Equal("1", setting.roundLabel.text);
+		GamePlayManager.player1Wins = 2;
 		setting.PlayButtonClicked();
+		Assert.Equal(0, GamePlayManager.player1Wins);
 		Assert.Equal(AdConstants.States.OnPlaying, AdConstants.currentState);
 		Assert.Equal("GamePlayScene", Application.loadedLevelName);
 		Settings().backButtonClicked();
@@ -186,14 +186,18 @@ public class MenuTests : Host {
 	[Fact]
 	public void QuickVersusDrawsAnOpponentOtherThanTeam1() {
 		Levels();
-		ControllerScript.team1 = "USA";
+		string[] teams = ControllerScript.getArrayOfTeams();
+		UnityEngine.Random.InitState(3);
+		ControllerScript.team1 = teams[UnityEngine.Random.Range(0, teams.Length)];
+		UnityEngine.Random.InitState(3);
 		var versus = Versus();
+		Assert.NotEqual(ControllerScript.team1, versus.team2Name.text);
 		Assert.False(versus.nextButton.activeSelf);
 		Frames(300);
 		Assert.True(versus.nextButton.activeSelf);
 		Assert.Equal(30, versus.GetComponent<AudioSource>().playedClips.Count);
-		Assert.NotEqual("USA", ControllerScript.team2);
-		Assert.Contains(ControllerScript.team2, ControllerScript.getArrayOfTeams());
+		Assert.NotEqual(ControllerScript.team1, ControllerScript.team2);
+		Assert.Contains(ControllerScript.team2, teams);
 		Assert.Equal(ControllerScript.team2, versus.team2Name.text);
 		Assert.Matches("^[A-Z]{3}$", ControllerScript.player2);
 		versus.startMatchButtonClicked();

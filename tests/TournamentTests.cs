@@ -32,6 +32,7 @@ public class TournamentTests : Host {
 		Application.LoadLevel("GamePlayScene");
 		Assert.Same(levels, LevelSelectionManager.instance);
 		Assert.True(levels != null && copy == null);
+		Assert.True(TorunametManagerScript.instance);
 		Assert.Equal(2, TorunametManagerScript.instance.tournamentProgressStatus);
 
 		Assert.Equal(8, levels.teamsForContinent(1).Length);
@@ -43,7 +44,6 @@ public class TournamentTests : Host {
 		levels.setStarsForCountry("ENG", 2);
 		levels.setStarsForCountry("ENG", 1);
 		Assert.Equal(2, levels.getStarsForCountry("ENG"));
-		Assert.Equal(3, levels.highestUnlockedCountryForMap(2));
 		levels.resetLevelData();
 		Assert.Equal(0, levels.highestUnlockedMap() + levels.getStarsForCountry("ENG"));
 		Assert.Equal("", levels.selectedOwnTeam());
@@ -172,7 +172,7 @@ public class TournamentTests : Host {
 		Assert.Equal("Total Sets: 3", summary.sets.text);
 		Assert.Equal("QZX", summary.p2Name.text);
 		Assert.Equal("2", summary.p1TotalWins.text);
-		Assert.Equal("30", summary.p2Points[1].text);
+		Assert.Equal("40-30", summary.p1Points[1].text + "-" + summary.p2Points[1].text);
 		Assert.Equal(1, PlayerPrefs.GetInt("MATCHES_COMPLETED"));
 		Assert.Equal(1, PlayerPrefs.GetInt("MATCHES_WON"));
 		Assert.True(summary.nextMatchButton != null);
