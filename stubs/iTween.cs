@@ -57,12 +57,11 @@ public class iTween : MonoBehaviour {
 	Vector3 value {
 		get {
 			if (kind == Kind.Scale) return transform.localScale;
-			if (kind == Kind.Rotate) return local ? transform.localEulerAngles : transform.eulerAngles;
+			if (kind == Kind.Rotate) return transform.eulerAngles;
 			return local ? transform.localPosition : transform.position;
 		}
 		set {
 			if (kind == Kind.Scale) transform.localScale = value;
-			else if (kind == Kind.Rotate && local) transform.localEulerAngles = value;
 			else if (kind == Kind.Rotate) transform.eulerAngles = value;
 			else if (local) transform.localPosition = value;
 			else transform.position = value;

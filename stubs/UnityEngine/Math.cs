@@ -11,8 +11,6 @@ namespace UnityEngine {
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 
 		public static float Distance(Vector2 a, Vector2 b) { return Vector3.Distance(a, b); }
-
-		public override string ToString() { return ((Vector3)this).ToString(); }
 	}
 
 	public struct Vector3 {
@@ -144,7 +142,5 @@ namespace UnityEngine {
 
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 }
