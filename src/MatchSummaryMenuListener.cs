@@ -83,6 +83,7 @@ public class MatchSummaryMenuListener : MonoBehaviour {
 	}
 	
 	void OnClick(){
+		Time.timeScale = 1f;
 		if(gameObject.name.Equals("MainMenuButton")){
 				Application.LoadLevel("MainMenuScene");
 		}else if(gameObject.name.Equals("RematchButton")){

@@ -78,6 +78,7 @@ public class TournamentTests : Host {
 		Widget("RematchButton").gameObject.SendMessage("OnClick");
 		Assert.Equal(1, TorunametManagerScript.instance.tournamentProgressStatus);
 		Assert.Equal("TeamSelectionScene", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 
 		ControllerScript.winningTeam = "ARG";
 		ControllerScript.matchDraw = true;
@@ -86,10 +87,16 @@ public class TournamentTests : Host {
 		Assert.Equal("BRA", won.spriteName);
 		Assert.Equal("ARG", lost.spriteName);
 		Assert.True(Widget("WonOrLost") == null && Widget("MatchDraw") != null);
+		Frames(1);
+		Assert.Equal(0f, Time.timeScale);
 		Widget("RematchButton").gameObject.SendMessage("OnClick");
 		Assert.Equal("GamePlayScene", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
+		Widget("LostLogo");
+		Frames(1);
 		Widget("MainMenuButton").gameObject.SendMessage("OnClick");
 		Assert.Equal("MainMenuScene", Application.loadedLevelName);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	TournamentMatchEndMenuManager MatchEnd() {
