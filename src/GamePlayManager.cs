@@ -22,14 +22,14 @@ public class GamePlayManager : MonoBehaviour {
         LOSS,
         FOUL,
         IN_PROGRESS,
-        NONE,
-        LOCAL_MATCH
+        NONE
     };
     public enum Mode
     {
         QUICK_MATCH,
         TOURNAMENT,
         LEAGUE,
+        LOCAL_MATCH
     };
     public enum ShotState
     {
@@ -93,6 +93,9 @@ public class GamePlayManager : MonoBehaviour {
         p1SetPoints.Clear();
         p2SetPoints.Clear();
          foulType = FoulType.NONE;
+        AdvToP1 = false;
+        AdvToAI = false;
+        AdvantageStatus = string.Empty;
     }
 
     private void Start() {

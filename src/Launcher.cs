@@ -316,7 +316,7 @@ public class Launcher : MonoBehaviour {
             
             // On odd rounds of a local match the ball is pushed directly; otherwise only the force
             // is handed to ForceLimitations.
-            if ((GamePlayManager.gameMode == GamePlayManager.GameMode.LOCAL_MATCH) && (GamePlayManager.currentRound % 2) == 1) {
+            if ((GamePlayManager.mode == GamePlayManager.Mode.LOCAL_MATCH) && (GamePlayManager.currentRound % 2) == 1) {
 
                 forceOptimizer.SetActive(false);
                 currentProjectile.GetComponent<Rigidbody>().AddForce(projectileSpawn.forward.x * swipeVelocity.x
@@ -439,7 +439,7 @@ public class Launcher : MonoBehaviour {
     private void serveSet() {
 
         // Check if the second round is being played
-        if ((GamePlayManager.gameMode == GamePlayManager.GameMode.LOCAL_MATCH) && (GamePlayManager.currentRound % 2) == 0)
+        if ((GamePlayManager.mode == GamePlayManager.Mode.LOCAL_MATCH) && (GamePlayManager.currentRound % 2) == 0)
         {
             ball.transform.position = new Vector3(ballXpos, 1, 6);
             aiPlayer.transform.position = new Vector3(ball.transform.position.x, 0.15f, 6.88f);

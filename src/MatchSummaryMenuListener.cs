@@ -59,9 +59,9 @@ public class MatchSummaryMenuListener : MonoBehaviour {
 			
 		}
 		
-		// A tournament win before progress step 3 turns Rematch into Next Match.
-		// TorunametManagerScript.instance must exist here.
-		if(gameObject.name == "RematchLabel" && ControllerScript.isTorunament && ControllerScript.winningTeam.Equals(ControllerScript.team1) && TorunametManagerScript.instance.tournamentProgressStatus != 3){
+		// A tournament win (not a draw) before progress step 3 turns Rematch into Next Match, as
+		// OnClick does. TorunametManagerScript.instance must exist here.
+		if(gameObject.name == "RematchLabel" && ControllerScript.isTorunament && ControllerScript.winningTeam.Equals(ControllerScript.team1) && !ControllerScript.matchDraw && TorunametManagerScript.instance.tournamentProgressStatus != 3){
 			gameObject.GetComponent<UISprite>().spriteName = "nextMatchButtonTitle";
 		}
 		

@@ -30,8 +30,10 @@ public class PauseMenuListener : MonoBehaviour {
 			Application.LoadLevel("MainMenuScene");
 		}else{
 			Time.timeScale = 1f;
-			// The dialog's confirm calls QuitTournament. OnDestroy unsubscribes, so the static
-			// event keeps no handler on a destroyed menu.
+			// The dialog's confirm calls QuitTournament. The handler is held once however often
+			// End Match is pressed, and OnDestroy unsubscribes, so the static event keeps no
+			// handler on a destroyed menu.
+			AlertDialogManager.AlertDialogConfirmButtonClicked -= AlertDialogConfirmButtonClicked;
 			AlertDialogManager.AlertDialogConfirmButtonClicked += AlertDialogConfirmButtonClicked;
 
 			AlertDialogManager.descriptionText = "Are you sure you want to quit Tournament?";

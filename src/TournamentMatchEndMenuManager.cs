@@ -70,7 +70,10 @@ public class TournamentMatchEndMenuManager : MonoBehaviour {
 			QuitTournament();
 			return;
 		}
-		// The handler is static; OnDestroy removes it so a destroyed menu is not called back.
+		// The handler is static and held once however often Quit is pressed; OnDestroy removes it
+		// so a destroyed menu is not called back.
+		AlertDialogManager.AlertDialogConfirmButtonClicked -= 
+			new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 		AlertDialogManager.AlertDialogConfirmButtonClicked += 
 			new AlertDialogManager.OnClickEvent(AlertDialogConfirmButtonClicked);
 		AlertDialogManager.descriptionText = "Are you sure you want to quit Tournament?";
@@ -92,9 +95,6 @@ public class TournamentMatchEndMenuManager : MonoBehaviour {
 		QuitTournament();
 	}
 
-	/// <summary>
-	/// Each click adds the handler again, but this removes only one copy.
-	/// </summary>
 	void OnDestroy(){
 		Debug.Log("Removed From Listener");
 		AlertDialogManager.AlertDialogConfirmButtonClicked -= 

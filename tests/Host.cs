@@ -20,8 +20,6 @@ public abstract class Host {
 		GamePlayManager.gameMode = GamePlayManager.GameMode.SERVICE;
 		GamePlayManager.totalRounds = 3;
 		GamePlayManager.shotNo = GamePlayManager.FoulNo = 0;
-		GamePlayManager.AdvToP1 = GamePlayManager.AdvToAI = false;
-		GamePlayManager.AdvantageStatus = string.Empty;
 		GameModeManager.tournamentQuitAndResetStaticVariables();
 		MenuManager.state = MenuManager.MenuState.MAIN_MENU;
 		ControllerScript.team1 = "BRA";
@@ -104,6 +102,7 @@ public abstract class Host {
 			launcher.serveArrow = new GameObject("ServeArrow");
 			launcher.serveArrow.AddComponent<TweenPosition>();
 			launcher.aiPlayer = new GameObject("AI");
+			launcher.myPlayer = player;
 			launcher.checkPosition = new GameObject("Check");
 			player.SetActive(true);
 			var cam = Make("Camera", null, "MainCamera");

@@ -259,6 +259,10 @@ public class MatchTests : Host {
 		Input.mouseButtons[0] = true;
 		Frames(1);
 		Assert.Equal("BallMove", court.ball.tag);
+		GamePlayManager.mode = GamePlayManager.Mode.LOCAL_MATCH;
+		GamePlayManager.currentRound = 2;
+		court.launcher.ResetBallPosition();
+		Assert.Equal(GamePlayManager.ShotState.AI, GamePlayManager.shotState);
 	}
 
 	[Fact]

@@ -133,13 +133,16 @@ public class TournamentTests : Host {
 		MatchEnd().restartButtonClicked();
 		Assert.Equal("GamePlayScene", Application.loadedLevelName);
 
-		MatchEnd().QuitMatchButtonClicked();
+		end = MatchEnd();
+		end.QuitMatchButtonClicked();
+		end.QuitMatchButtonClicked();
 		Assert.Equal(2, GameModeManager.tournamentMatchNumber);
 		Dialog("Quit?", true).okButtonClicked();
 		Assert.Equal(0, GameModeManager.tournamentMatchNumber);
 		Assert.Equal("MainMenuScene", Application.loadedLevelName);
 
 		GameModeManager.tournamentMatchNumber = 3;
+		Dialog("", false).okButtonClicked();
 		end = MatchEnd();
 		Assert.True(end.nextMatchButton == null);
 		end.QuitMatchButtonClicked();
