@@ -369,42 +369,41 @@ public class Launcher : MonoBehaviour {
     /// ±90.
     /// </summary>
     private float ThrowAngle(Vector2 Point1, Vector2 Point2) {
-        float against = 90f;
-        float against2 = -against;
+        float maxAngle = 90f;
+        float minAngle = -maxAngle;
 
-        float sonuc;
+        float horizontalDistance;
         if (Point1.x < Point2.x)
         {
-            sonuc = Mathf.Abs(Point1.x - Point2.x);
+            horizontalDistance = Mathf.Abs(Point1.x - Point2.x);
         }
         else
         {
-            sonuc = Mathf.Abs(Point2.x - Point1.x);
+            horizontalDistance = Mathf.Abs(Point2.x - Point1.x);
         }
 
-        float sonuc2 = Mathf.Abs(Point1.y - Point2.y);
+        float verticalDistance = Mathf.Abs(Point1.y - Point2.y);
         // A purely horizontal swipe divides by zero; Atan of infinity gives 90°, and 0/0 returns
         // NaN, which the clamps below leave unchanged.
-        float sonuc3 = Mathf.Atan(sonuc / sonuc2);
+        float angle = Mathf.Atan(horizontalDistance / verticalDistance);
         
-        // Radians-to-degrees factor.
-        sonuc3 *= 57.29578f;
+        angle *= Mathf.Rad2Deg;
         
         if (Point1.x > Point2.x)
         {
-            sonuc3 *= -1f;
+            angle *= -1f;
         }
 
-        if (sonuc3 < against2)
+        if (angle < minAngle)
         {
-            sonuc3 = against2;
+            angle = minAngle;
         }
-        else if (sonuc3 > against)
+        else if (angle > maxAngle)
         {
-            sonuc3 = against;
+            angle = maxAngle;
         }
 
-        return sonuc3;
+        return angle;
     }
 
     // Serve arrow and setup control functions

@@ -111,6 +111,8 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
+		public const float Rad2Deg = 57.29578f;
+
 		public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Atan(float f) { return (float)Math.Atan(f); }
