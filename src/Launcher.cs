@@ -209,9 +209,7 @@ public class Launcher : MonoBehaviour {
 
         float swipeDistance = Vector2.Distance(touchStartPosition, touchEndPosition);
 
-        float temp = touchStartPosition.y - touchEndPosition.y;
-
-        if (temp > 10) {
+        if (touchStartPosition.y - touchEndPosition.y > 10) {
 
             slowThrow = 80f;
             reflectAngle = - 1.0f;
@@ -349,7 +347,6 @@ public class Launcher : MonoBehaviour {
 
             canReturn = false;
             ball.gameObject.tag = "BallDisable";
-            canReturn = false;
             ball.gameObject.GetComponent<Rigidbody>().useGravity = true;
             GamePlayManager.gameMode = GamePlayManager.GameMode.IN_PROGRESS;
             

@@ -20,7 +20,7 @@ public class MenuManager : MonoBehaviour {
 				if (uiPanel != null)
 				{
 						AdConstants.currentState = AdConstants.States.OnMainMenu;
-						GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().ChangeState();	
+						uiPanel.GetComponent<AdManager>().ChangeState();	
 				}
 			}else if(state == MenuState.TOURNAMENT_MENU){
 				Instantiate(Resources.Load("Menus/TorunamentLevelsMenu"));
@@ -28,7 +28,7 @@ public class MenuManager : MonoBehaviour {
 				if (uiPanel != null)
 				{
 						AdConstants.currentState = AdConstants.States.OnMainMenu;
-						GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().ChangeState();	
+						uiPanel.GetComponent<AdManager>().ChangeState();	
 				}
 			}else if(state == MenuState.VERSUS_MENU){
 				// The versus state loads the same prefab as the tournament state.
@@ -37,7 +37,7 @@ public class MenuManager : MonoBehaviour {
 				if (uiPanel != null)
 				{
 						AdConstants.currentState = AdConstants.States.OnMainMenu;
-						GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().ChangeState();	
+						uiPanel.GetComponent<AdManager>().ChangeState();	
 				}
 			}else{
 				Instantiate(Resources.Load("Menus/MainMenu"));

@@ -54,7 +54,7 @@ public class PauseMenuListener : MonoBehaviour {
 		if (uiPanel != null)
 		{
 				AdConstants.currentState = AdConstants.States.OnMoreGames;
-		  		GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().ChangeState();
+		  		uiPanel.GetComponent<AdManager>().ChangeState();
 		}
 
 	}

@@ -75,7 +75,7 @@ public class PlayModeSetting : MonoBehaviour {
 			if (uiPanel != null)
 			{
 					AdConstants.currentState = AdConstants.States.OnPlaying;
-					GameObject.FindGameObjectWithTag("UI").GetComponent<AdManager>().ChangeState();	
+					uiPanel.GetComponent<AdManager>().ChangeState();	
 			}
 	
 		ControllerScript.LoadGamePlayScene();

@@ -14,10 +14,10 @@ public class TournamentPostMatchSummary : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		string tempVar = GameConstants.getPlayerName();
-		print(tempVar.Length);
+		string playerName = GameConstants.getPlayerName();
+		print(playerName.Length);
 		// Player name is cut to its first three characters, e.g. "Alexander" shows as "Ale".
-		p1Name.text = tempVar.Length > 3 ? tempVar.Substring(0,3) : tempVar;
+		p1Name.text = playerName.Length > 3 ? playerName.Substring(0,3) : playerName;
 		p2Name.text = string.Empty+ControllerScript.player2;
 
 		// Each finished match is recorded once, and counted won once below on a win.
