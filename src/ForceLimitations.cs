@@ -32,9 +32,9 @@ public class ForceLimitations : MonoBehaviour {
                 shotStatus.SetActive(true);
                 // Velocity, rotation and gravity are cleared so the swipe force starts from a
                 // still, upright ball.
-                ball.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);
+                ball.GetComponent<Rigidbody>().velocity = Vector3.zero;
                 ball.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation;
-                ball.GetComponent<Transform>().rotation = Quaternion.Euler(0, 0, 0);
+                ball.GetComponent<Transform>().rotation = Quaternion.identity;
                 ball.gameObject.GetComponent<Rigidbody>().useGravity = false;
                 ball.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
                 // Waits at least until the next frame, so the cleared state applies before the new

@@ -74,7 +74,7 @@ public class VersusMenuListener : MonoBehaviour {
 			team2Flag.spriteName = team ;
 			team2Name.text = team ;
 			// Flag is scaled from zero to full in 0.05 seconds on each draw.
-			team2Flag.transform.localScale = new Vector3(0.0f,0.0f,0.0f);
+			team2Flag.transform.localScale = Vector3.zero;
 			iTween.ScaleTo(team2Flag.gameObject,iTween.Hash("x",1,"y",1,"z",1,
 			                                               "Time",0.05f));
 			GetComponent<AudioSource>().PlayOneShot(swipeSound);
