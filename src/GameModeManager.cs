@@ -23,7 +23,7 @@ public class GameModeManager : MonoBehaviour {
 	
 		public static string tournamentTeamsSkillLevelPercentage(int matchNumber){		
 		string[] skillLevels = {"Easy", "Normal", "Normal", "Hard"};
-				return string.Empty + skillLevels[matchNumber];
+				return skillLevels[matchNumber];
 		}
 	
 		/// <summary>

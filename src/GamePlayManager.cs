@@ -222,8 +222,7 @@ public class GamePlayManager : MonoBehaviour {
             HUDMenu.gameStatus = "Your Point";
         } else if (player1Points == 30) {
             player1Points += 10;
-            // True whenever the two scores differ.
-            if (player2Points > player1Points || player2Points < player1Points) {
+            if (player2Points != player1Points) {
                 HUDMenu.gameStatus = "GamePoint";
             } else if (player1Points == player2Points && AdvToAI == false && AdvToP1 == false) {
                 HUDMenu.gameStatus = "DEUCE";
@@ -273,7 +272,7 @@ public class GamePlayManager : MonoBehaviour {
             HUDMenu.gameStatus = "Opponent Point";
         } else if (player2Points == 30) {
             player2Points += 10;
-            if (player2Points > player1Points || player2Points < player1Points) {
+            if (player2Points != player1Points) {
                 HUDMenu.gameStatus = "GamePoint";
             } else if (player1Points == player2Points && AdvToAI == false && AdvToP1 == false) {
                 HUDMenu.gameStatus = "DEUCE";

@@ -19,7 +19,7 @@ public class HUDMenuListeners : MonoBehaviour
     {
         if (GamePlayManager.AdvToP1)
         {
-            p1Points.text = string.Empty + GamePlayManager.player1Points + string.Empty + GamePlayManager.AdvantageStatus;
+            p1Points.text = string.Empty + GamePlayManager.player1Points + GamePlayManager.AdvantageStatus;
         }
         else
         {
@@ -27,7 +27,7 @@ public class HUDMenuListeners : MonoBehaviour
         }
         if (GamePlayManager.AdvToAI)
         {
-            aiPoints.text = string.Empty + GamePlayManager.player2Points + string.Empty + GamePlayManager.AdvantageStatus;
+            aiPoints.text = string.Empty + GamePlayManager.player2Points + GamePlayManager.AdvantageStatus;
         }
         else
         {

@@ -16,7 +16,7 @@ public class RacketAnimation : MonoBehaviour {
 	
 	void LateUpdate () {
 		if ((GamePlayManager.gameMode != GamePlayManager.GameMode.NONE) && (GamePlayManager.gameMode != GamePlayManager.GameMode.FOUL)){
-			difference = Mathf.Abs(Vector3.Distance(gameObject.transform.position, ball.gameObject.transform.position));
+			difference = Vector3.Distance(gameObject.transform.position, ball.gameObject.transform.position);
 
 			// Distances between the bands start no new tween, so the last rotation holds.
 			if((difference < 7) && (difference >5)){
